@@ -29,7 +29,7 @@ namespace OPL_CFG_Editor
             string final_id = getFinalGameID(game_id);
 
             string cs = c_DBCon.getConnectionStr();
-            OleDbDataReader reader;
+            OleDbDataReader reader = null;
             OleDbConnection conn = new OleDbConnection(cs);
             OleDbCommand cmd = new OleDbCommand(cmdText, conn);
             cmd.Parameters.AddWithValue("@ID", final_id);
@@ -50,6 +50,10 @@ namespace OPL_CFG_Editor
             catch
             {
                 // Any database error is swallowed, leaving title and region empty.
+                if (reader != null)
+                    reader.Close();
+                cmd.Dispose();
+                conn.Close();
                 return;
             }
         }
@@ -79,6 +83,8 @@ namespace OPL_CFG_Editor
             catch
             {
                 // Returns 0 when the database cannot be opened or read.
+                cmd.Dispose();
+                conn.Close();
                 return total;
             }
 
@@ -114,6 +120,8 @@ namespace OPL_CFG_Editor
             {
                 // Every failure is reported as the database file missing, and an empty table is
                 // returned.
+                cmd.Dispose();
+                conn.Close();
                 MessageBox.Show("Game_List.inf not found.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
@@ -132,7 +140,16 @@ namespace OPL_CFG_Editor
             // Unlike the other queries, failures here propagate to the caller.
             conn.Open();
             OleDbDataAdapter dataAdapter = new OleDbDataAdapter(cmd);
-            dataAdapter.Fill(table);
+            try
+            {
+                dataAdapter.Fill(table);
+            }
+            catch
+            {
+                cmd.Dispose();
+                conn.Close();
+                throw;
+            }
             dataAdapter.Dispose();
             cmd.Dispose();
             conn.Close();
