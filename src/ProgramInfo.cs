@@ -30,8 +30,8 @@ namespace OPL_CFG_Editor
         public string getCopyrightYear()
         {
             string year;
-            int cur_year = Convert.ToInt32(DateTime.Now.Year),
-                build_year = Convert.ToInt32(last_build_date.Year);
+            int cur_year = DateTime.Now.Year,
+                build_year = last_build_date.Year;
             
             if(build_year >= cur_year)
                 year = build_year.ToString();
@@ -50,12 +50,8 @@ namespace OPL_CFG_Editor
         {
             try
             {
-                Byte[] encData_byte = new Byte[sData.Length];
-                // The byte array sized by character count is replaced here, since UTF-8 can need
-                // more bytes than characters.
-                encData_byte = System.Text.Encoding.UTF8.GetBytes(sData);
-                string encodedData = Convert.ToBase64String(encData_byte);
-                return encodedData;
+                Byte[] encData_byte = System.Text.Encoding.UTF8.GetBytes(sData);
+                return Convert.ToBase64String(encData_byte);
             }
             catch (Exception ex)
             {
@@ -73,8 +69,7 @@ namespace OPL_CFG_Editor
             int charCount = utf8Decode.GetCharCount(todecode_byte, 0, todecode_byte.Length);
             char[] decoded_char = new char[charCount];
             utf8Decode.GetChars(todecode_byte, 0, todecode_byte.Length, decoded_char, 0);
-            string result = new String(decoded_char);
-            return result;
+            return new String(decoded_char);
         }
     }
 }
