@@ -13,15 +13,15 @@ namespace OPL_CFG_Editor
         public string readCFGValue(string file_path, string starts_with)
         {
             string input_value = "";
-            string output = "";
+            string line = "";
             StreamReader varRdr = new StreamReader(file_path);
-            while ((output = varRdr.ReadLine()) != null)
+            while ((line = varRdr.ReadLine()) != null)
             {
-                if (output.StartsWith(starts_with))
+                if (line.StartsWith(starts_with))
                 {
                     // Only the first matching line counts; returns empty string when no line
                     // starts with the prefix, same as an empty value.
-                    input_value = output.Remove(0, starts_with.Length);
+                    input_value = line.Remove(0, starts_with.Length);
                     break;
                 }
             }
@@ -48,16 +48,16 @@ namespace OPL_CFG_Editor
 
         public void delete_cfg_line(string file_path, string starts_with)
         {
-            string input_value = "";
+            string line = "";
             StreamReader varRdr = new StreamReader(file_path);
             StreamWriter varWrtr = new StreamWriter(file_path + ".tmp");
-            while ((input_value = varRdr.ReadLine()) != null)
+            while ((line = varRdr.ReadLine()) != null)
             {
-                if (input_value.StartsWith(starts_with))
+                if (line.StartsWith(starts_with))
                 { }
 
                 else
-                    varWrtr.WriteLine(input_value);
+                    varWrtr.WriteLine(line);
             }
             varRdr.Close();
             varWrtr.Close();
