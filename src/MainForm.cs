@@ -38,7 +38,7 @@ namespace OPL_CFG_Editor
             addControl(txtTitle, "", 430, 40, 200);
             addControl(new Label(), "Region", 360, 72, 70);
             addControl(txtRegion, "", 430, 70, 200);
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < chkMode.Length; i++)
             {
                 chkMode[i] = new CheckBox();
                 addControl(chkMode[i], "Mode " + (i + 1), 360 + i / 4 * 130, 110 + i % 4 * 28, 120);
@@ -105,7 +105,7 @@ namespace OPL_CFG_Editor
             int.TryParse(c_CFG.readCFGValue(cfg_file, "Compatibility="), out mode);
             // Binary digits read lowest bit first: m1 is the first character
             string bits = c_Module.reverseString(c_Module.int_to_binary(mode).ToString());
-            for (int i = 0; i < 8; i++)
+            for (int i = 0; i < chkMode.Length; i++)
                 chkMode[i].Checked = i < bits.Length && c_Module.int_to_bool(bits[i]);
 
             int.TryParse(c_CFG.readCFGValue(cfg_file, "Device="), out device);

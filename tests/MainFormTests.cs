@@ -28,7 +28,7 @@ namespace OPL_CFG_Editor.Tests
                 form.txtTitle.Text = "";
                 form.btnLoad.PerformClick();
                 Assert.Equal("Star Racer", form.txtTitle.Text);
-                for (int i = 0; i < 8; i++)
+                for (int i = 0; i < form.chkMode.Length; i++)
                     Assert.Equal(i == 1 || i == 5, form.chkMode[i].Checked);
                 Assert.False(form.chkHDD.Checked);
                 Assert.True(form.chkETH.Checked && form.chkUSB.Checked);
